@@ -29,9 +29,12 @@ namespace Tests
             Submit(EntityOperationType.Update, new Task("Frank", "Review") { Id = task.Id });
             var unknown = new Task("Grace", "Lost");
             Submit(EntityOperationType.Update, unknown);
+            var sample = new TasksDomainService().GetTasks().First();
+            Submit(EntityOperationType.Update, new Task(sample.Owner, "Edited") { Id = sample.Id });
             var tasks = new TasksDomainService().GetTasks().ToList();
             Assert.Contains(tasks, t => t.Id == task.Id && t.Owner == "Frank" && t.Subject == "Review");
             Assert.DoesNotContain(tasks, t => t.Id == unknown.Id);
+            Assert.Contains(tasks, t => t.Id == sample.Id && t.Subject == "Edited");
         }
 
         [Fact]

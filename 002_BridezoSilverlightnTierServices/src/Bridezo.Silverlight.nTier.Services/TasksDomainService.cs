@@ -12,6 +12,7 @@ namespace Bridezo.Silverlight.nTier.Services
     public class TasksDomainService : DomainService
     {
         private static List<Task> addedTasks;
+        private static List<Task> persistedTasks = new List<Task>();
 
         /// <summary>
         /// Creates a new tasks domain service.
@@ -33,7 +34,7 @@ namespace Bridezo.Silverlight.nTier.Services
         [Update()]
         public void UpdateTask(Task task)
         {
-            var existing = addedTasks.FirstOrDefault(o => o.Id == task.Id);
+            var existing = persistedTasks.Concat(addedTasks).FirstOrDefault(o => o.Id == task.Id);
             if (existing == null)
                 return;
             existing.Owner = task.Owner;
@@ -43,14 +44,14 @@ namespace Bridezo.Silverlight.nTier.Services
         [Query()]
         public IQueryable<Task> GetTasks()
         {
-            var persistedTasks = new List<Task>();
-            persistedTasks.Add(new Task("Alice", "Finish article"));
-            persistedTasks.Add(new Task("Bob", "Prepare RIA session."));
-            persistedTasks.Add(new Task("Carol", "Finish Silverlight project."));
+            if (persistedTasks.Count == 0)
+            {
+                persistedTasks.Add(new Task("Alice", "Finish article"));
+                persistedTasks.Add(new Task("Bob", "Prepare RIA session."));
+                persistedTasks.Add(new Task("Carol", "Finish Silverlight project."));
+            }
 
-            persistedTasks.AddRange(addedTasks);
-
-            return persistedTasks.AsQueryable();
+            return persistedTasks.Concat(addedTasks).AsQueryable();
         }
 
         public override bool Submit(ChangeSet changeSet)
