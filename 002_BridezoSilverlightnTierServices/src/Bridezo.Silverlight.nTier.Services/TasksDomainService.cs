@@ -34,7 +34,7 @@ namespace Bridezo.Silverlight.nTier.Services
         [Update()]
         public void UpdateTask(Task task)
         {
-            var existing = persistedTasks.Concat(addedTasks).FirstOrDefault(o => o.Id == task.Id);
+            var existing = this.GetTasks().FirstOrDefault(o => o.Id == task.Id);
             if (existing == null)
                 return;
             existing.Owner = task.Owner;
